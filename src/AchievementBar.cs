@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public class AchievementBar : MonoBehaviour {
+	public int index;
+	public UILabel lbTitle;
+	public UILabel lbSub;
+	public UILabel lbStep;
+	public UILabel lbStepText;
+	public UILabel lbAwardCoin;
+	public UITexture txGuage;
+	Achievement achievement;
+	/// <summary>
+	/// Skipped on the first enable because Start has not yet set achievement; later enables refresh
+	/// the text.
+	/// </summary>
+	void OnEnable() {
+		if(achievement == null) {
+			return;
+		}
+		lbSub.text = achievement.GetSubTitle();
+		lbStep.text = achievement.step.ToString();
+		lbStepText.text = achievement.GetStepText();
+	}
+	// Use this for initialization
+	void Start () {
+		achievement = NG.Singleton<AchievementManager>.instance.achievements[index];
+		lbTitle.text = achievement.title;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}

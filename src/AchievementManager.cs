@@ -1,0 +1,45 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class AchievementManager : NG.Singleton<AchievementManager>
+{
+	// do not modify below sequence
+	public enum AchieveFlag
+	{
+		ClearStage = 1,
+		GetTrophy = 2,
+		BuyItem = 4,
+	}
+	public List<Achievement> achievements = new List<Achievement>();
+	
+	public void Check(int flag)
+	{
+		for(int i = 0; i < achievements.Count; i++)
+		{
+			// Achieve is called once for each achievement whose condition holds.
+			if(achievements[i].CheckCondition(flag))
+			{
+				Achieve();
+			}
+		}
+	}
+	
+	public void Achieve()
+	{
+                
+	}
+	
+	protected override void Awake()
+	{
+		base.Awake();
+		
+		achievements.Add(new ClearTotalStageAchievement("Trophy Collect", (int)AchieveFlag.ClearStage, new int[]{1,10,50}));
+		achievements.Add(new ClearTotalStageAchievement("Trophy Collect", (int)AchieveFlag.ClearStage, new int[]{1,10,50}));
+		achievements.Add(new ClearTotalStageAchievement("Trophy Collect", (int)AchieveFlag.ClearStage, new int[]{1,10,50}));
+	}
+	
+	void Update () 
+	{
+
+	}
+}
