@@ -31,7 +31,7 @@ public class LogInPage : MonoBehaviour {
     /// ClickedLogin Event
     /// </summary>
     public void ClickedLogin() {
-        StartCoroutine(RankManager.Instance.Login(lbEdit[0].text, DFSecurity.MD5Hash(passward), new RankManager.delegateResultCreateID(ResultLogin)));
+        StartCoroutine(RankManager.Instance.Login(lbEdit[0].text, DFSecurity.MD5Hash(lbEdit[1].text), new RankManager.delegateResultCreateID(ResultLogin)));
     }
 
     public void ResultLogin(string text) {

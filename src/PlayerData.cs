@@ -310,7 +310,7 @@ public class PlayerData : NG.Singleton<PlayerData> {
 			return value;
 		}
 		totalTrophy = value / 100000;
-		totalTime = 99999 - value % 100000;
+		totalTime = (99999 - value % 100000) * 100;
 		
 		return value;
 	}

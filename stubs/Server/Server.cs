@@ -1,0 +1,226 @@
+// Stand-in for the game's own server (not available): accounts, values, ranks and recommendations kept in memory, served on 127.0.0.1.
+using System;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using System.Web;
+
+namespace Server {
+	public class GameServer {
+		class Recommend { public string id, rc; public bool confirmed; }
+
+		const string yes = "{\"r\":\"y\"}", no = "{\"r\":\"n\"}";
+		readonly int port;
+		readonly string filesFolder;
+		readonly object gate = new object();
+		readonly Dictionary<string, string> accounts = new Dictionary<string, string>();
+		readonly Dictionary<string, Dictionary<string, int>> data = new Dictionary<string, Dictionary<string, int>>();
+		readonly Dictionary<string, int> plays = new Dictionary<string, int>();
+		readonly List<Recommend> recommends = new List<Recommend>();
+		readonly Dictionary<string, string> oldAccounts = new Dictionary<string, string>();
+		readonly List<string[]> oldRecords = new List<string[]>();
+		HttpListener listener;
+
+		public GameServer(int port, string filesFolder, string seedFile = null) {
+			this.port = port;
+			this.filesFolder = filesFolder;
+			if (seedFile == null) return;
+			foreach (string line in File.ReadAllLines(seedFile)) {
+				string s = line.Trim();
+				if (s == "" || s.StartsWith("#")) continue;
+				string[] parts = s.Split(',').Select(p => p.Trim()).ToArray();
+				if (parts.Length >= 5) oldRecords.Add(parts);
+			}
+		}
+
+		public string Url => "http://127.0.0.1:" + port + "/";
+
+		public static int FreePort() {
+			var tcp = new TcpListener(IPAddress.Loopback, 0);
+			tcp.Start();
+			int free = ((IPEndPoint)tcp.LocalEndpoint).Port;
+			tcp.Stop();
+			return free;
+		}
+
+		public void Start() {
+			var l = new HttpListener();
+			l.Prefixes.Add(Url);
+			l.Start();
+			listener = l;
+			new Thread(() => {
+				while (true) {
+					HttpListenerContext ctx;
+					try { ctx = l.GetContext(); } catch { return; }
+					ThreadPool.QueueUserWorkItem(_ => Handle(ctx));
+				}
+			}) { IsBackground = true }.Start();
+		}
+
+		public void Stop() {
+			if (listener == null) return;
+			listener.Close();
+			listener = null;
+		}
+
+		void Handle(HttpListenerContext ctx) {
+			string path = ctx.Request.Url.AbsolutePath.TrimStart('/');
+			try {
+				if (ctx.Request.HttpMethod == "GET" && path.StartsWith("files/")) {
+					string name = Uri.UnescapeDataString(path.Substring(6));
+					string file = Path.Combine(filesFolder, name);
+					bool ok = name != "" && !name.Contains('/') && !name.Contains('\\') && !name.Contains("..") && File.Exists(file);
+					Console.WriteLine("GET files/" + name + " -> " + (ok ? "ok" : "404"));
+					if (ok) Send(ctx, 200, "application/octet-stream", File.ReadAllBytes(file));
+					else Send(ctx, 404, "text/plain", Encoding.UTF8.GetBytes("not found"));
+					return;
+				}
+				NameValueCollection form = ReadForm(ctx.Request);
+				bool plain;
+				string answer;
+				lock (gate) answer = Call(path, form, out plain);
+				string fields = string.Join("&", form.AllKeys.Select(k => k + "=" + form[k]));
+				Console.WriteLine(path + " " + fields + " -> " + (answer == null ? "404" : answer.Length > 120 ? answer.Substring(0, 120) + "..." : answer));
+				if (answer == null) Send(ctx, 404, "text/plain", Encoding.UTF8.GetBytes("unknown method"));
+				else Send(ctx, 200, plain ? "text/plain" : "application/json", Encoding.UTF8.GetBytes(answer));
+			} catch (Exception e) {
+				Console.WriteLine(path + " failed: " + e.Message);
+				try { Send(ctx, 500, "text/plain", Encoding.UTF8.GetBytes("error")); } catch { }
+			}
+		}
+
+		static void Send(HttpListenerContext ctx, int status, string type, byte[] bytes) {
+			ctx.Response.StatusCode = status;
+			ctx.Response.ContentType = type;
+			ctx.Response.ContentLength64 = bytes.Length;
+			ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
+			ctx.Response.Close();
+		}
+
+		static NameValueCollection ReadForm(HttpListenerRequest req) {
+			string body;
+			using (var reader = new StreamReader(req.InputStream, Encoding.UTF8)) body = reader.ReadToEnd();
+			string type = req.ContentType ?? "";
+			if (!type.StartsWith("multipart/form-data")) return HttpUtility.ParseQueryString(body);
+			// multipart: each part is headers, blank line, value
+			var form = new NameValueCollection();
+			string boundary = "--" + type.Substring(type.IndexOf("boundary=") + 9).Trim('"');
+			foreach (string part in body.Split(boundary)) {
+				int split = part.IndexOf("\r\n\r\n");
+				int at = part.IndexOf("name=\"");
+				if (split < 0 || at < 0 || at > split) continue;
+				string name = part.Substring(at + 6, part.IndexOf('"', at + 6) - at - 6);
+				string value = part.Substring(split + 4);
+				form[name] = value.EndsWith("\r\n") ? value.Substring(0, value.Length - 2) : value;
+			}
+			return form;
+		}
+
+		string Call(string method, NameValueCollection f, out bool plain) {
+			plain = false;
+			string id = f["id"] ?? "", pw = f["pw"] ?? "", rc = f["rc"] ?? "", key = f["key"] ?? "", nick = f["nick"] ?? "";
+			string pass;
+			int value;
+			switch (method) {
+				case "CreateID":
+					if (id == "" || pw == "" || accounts.ContainsKey(id)) return no;
+					accounts[id] = pw;
+					return yes;
+				case "LogIn":
+					return accounts.TryGetValue(id, out pass) && pass == pw ? yes : no;
+				case "SetRecommend":
+					if (id == "" || rc == id || !accounts.ContainsKey(rc)) return no;
+					if (!recommends.Any(r => r.id == id && r.rc == rc)) recommends.Add(new Recommend { id = id, rc = rc });
+					return yes;
+				case "SetData":
+					if (id == "" || key == "" || !int.TryParse(f["value"], out value)) return no;
+					if (!data.ContainsKey(id)) data[id] = new Dictionary<string, int>();
+					data[id][key] = value;
+					return yes;
+				case "PlayLog":
+					if (id == "") return no;
+					plays[id] = plays.GetValueOrDefault(id) + 1;
+					return yes;
+				case "ConfirmRecommend":
+					Recommend rec = recommends.FirstOrDefault(r => r.id == rc && r.rc == id && !r.confirmed);
+					if (rec == null) return no;
+					rec.confirmed = true;
+					return yes;
+				case "GetRank":
+					if (!data.ContainsKey(id) || !data[id].TryGetValue(key, out value)) return no;
+					return Row("rank", Rank(key, value), "total", Holders(key).Count().ToString());
+				case "GetTopRank":
+					int.TryParse(f["count"], out int count);
+					return List(Holders(key).OrderByDescending(h => h.Value).ThenBy(h => h.Key, StringComparer.Ordinal).Take(Math.Max(count, 0))
+						.Select(h => Row("rank", Rank(key, h.Value), "id", h.Key, "value", h.Value.ToString())));
+				case "GetRecommendList":
+					return List(recommends.Where(r => r.rc == id && !r.confirmed).Select(r => Row("rc", r.id)));
+				case "GetDataAll":
+					return List((data.GetValueOrDefault(id) ?? new Dictionary<string, int>()).Select(kv => Row("key", kv.Key, "value", kv.Value.ToString())));
+				case "CreateAccount":
+					plain = true;
+					if (nick == "" || pw == "" || oldAccounts.ContainsKey(nick)) return "1";
+					oldAccounts[nick] = pw;
+					return "0";
+				case "Login":
+					plain = true;
+					return oldAccounts.TryGetValue(nick, out pass) && pass == pw ? "0" : "1";
+				case "GetTotalDataWithNick":
+					return List(oldRecords.Where(r => r[0] == nick).Select(r => Row("nick", r[0], "theme", r[1], "stage", r[2], "lapTime", r[3], "medals", r[4])));
+			}
+			return null;
+		}
+
+		IEnumerable<KeyValuePair<string, int>> Holders(string key) {
+			foreach (var player in data)
+				if (player.Value.TryGetValue(key, out int v)) yield return new KeyValuePair<string, int>(player.Key, v);
+		}
+
+		string Rank(string key, int value) {
+			return (1 + Holders(key).Count(h => h.Value > value)).ToString();
+		}
+
+		static string List(IEnumerable<string> rows) {
+			return "[" + string.Join(",", rows.Append(yes)) + "]";
+		}
+
+		static string Row(params string[] pairs) {
+			var sb = new StringBuilder("{\"r\":\"y\"");
+			for (int i = 0; i < pairs.Length; i += 2) sb.Append(",\"").Append(Esc(pairs[i])).Append("\":\"").Append(Esc(pairs[i + 1])).Append('"');
+			return sb.Append('}').ToString();
+		}
+
+		static string Esc(string s) {
+			var sb = new StringBuilder();
+			foreach (char c in s) {
+				if (c == '"' || c == '\\') sb.Append('\\').Append(c);
+				else if (c < ' ') sb.Append("\\u").Append(((int)c).ToString("x4"));
+				else sb.Append(c);
+			}
+			return sb.ToString();
+		}
+	}
+
+	static class Program {
+		static void Main(string[] args) {
+			int port = args.Length > 0 ? int.Parse(args[0]) : 8080;
+			string folder = args.Length > 1 ? args[1] : Path.Combine(Directory.GetCurrentDirectory(), "files");
+			var server = new GameServer(port, folder, args.Length > 2 ? args[2] : null);
+			server.Start();
+			Console.WriteLine("Server listening on " + server.Url);
+			string line;
+			while ((line = Console.ReadLine()) != null) {
+				if (line.Trim() == "quit") {
+					server.Stop();
+					return;
+				}
+			}
+			Thread.Sleep(Timeout.Infinite);
+		}
+	}
+}
