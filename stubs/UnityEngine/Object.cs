@@ -76,14 +76,20 @@ namespace UnityEngine {
 			GameObject go = obj as GameObject ?? ((Component)obj).gameObject;
 			go.transform.root.gameObject.keep = true;
 		}
-		public static Object FindObjectOfType(Type type) {
+		// Scripts and widgets of active objects; a disabled one is left out.
+		public static Object[] FindObjectsOfType(Type type) {
+			var found = new List<Object>();
 			foreach (GameObject go in Host.Objects()) {
 				if (!go.activeInHierarchy) continue;
 				foreach (Component c in go.components) {
-					if (type.IsInstanceOfType(c) && (!(c is Behaviour b) || b.enabled)) return c;
+					if (type.IsInstanceOfType(c) && (!(c is Behaviour b) || b.enabled)) found.Add(c);
 				}
 			}
-			return null;
+			return found.ToArray();
+		}
+		public static Object FindObjectOfType(Type type) {
+			Object[] found = FindObjectsOfType(type);
+			return found.Length > 0 ? found[0] : null;
 		}
 		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 	}
@@ -123,6 +129,9 @@ namespace UnityEngine {
 				if (c is T t && !c.destroyed) return t;
 			}
 			return default(T);
+		}
+		public T[] GetComponents<T>() {
+			return components.FindAll(c => c is T).ConvertAll(c => (T)(object)c).ToArray();
 		}
 		public T GetComponentInChildren<T>() {
 			T[] all = GetComponentsInChildren<T>();
