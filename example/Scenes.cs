@@ -193,20 +193,22 @@ public static class Scenes {
 		rp.rankBar.bar = Tex("bar");
 		rp.rankBar.myBar = Tex("my_bar");
 
-		LogInPage lp = Add<LogInPage>("LogInPage", gui, false);
-		gui.pages[5] = lp.gameObject;
-		lp.lbEdit = new UILabel[] { Label("Nick", lp), Label("Password", lp) };
-		CreateIDTab ct = Tab<CreateIDTab>("CreateIDTab", lp, "Step0", "Step1", "Step2");
+		// LogInPage stays active out of the pages: its old records arrive after it has left the page.
+		LogInPage lp = Add<LogInPage>("LogInPage");
+		Transform login = Go("LogIn", gui, false).transform;
+		gui.pages[5] = login.gameObject;
+		lp.lbEdit = new UILabel[] { Label("Nick", login), Label("Password", login) };
+		CreateIDTab ct = Tab<CreateIDTab>("CreateIDTab", login, "Step0", "Step1", "Step2");
 		ct.lbEdit = new UILabel[] { Label("ID", ct.goSteps[0].transform), Label("Password", ct.goSteps[0].transform), Label("Recommender", ct.goSteps[1].transform) };
 		ct.goIDDesc = Go("IDDesc", ct.goSteps[0].transform);
 		ct.goIDWarnning = Go("IDWarning", ct.goSteps[0].transform);
 		ct.goRecommendWarnning = Go("RecommendWarning", ct.goSteps[1].transform);
-		LoginTab lt = Tab<LoginTab>("LoginTab", lp, "Step0", "Step1");
+		LoginTab lt = Tab<LoginTab>("LoginTab", login, "Step0", "Step1");
 		lt.lbEdit = new UILabel[] { Label("ID", lt.goSteps[0].transform), Label("Password", lt.goSteps[0].transform) };
 		lt.msgID = Go("IDMessage", lt.goSteps[0].transform);
 		lp.tabCreateID = ct;
 		lp.tabLogin = lt;
-		RegisterPage reg = Add<RegisterPage>("RegisterPage", lp);
+		RegisterPage reg = Add<RegisterPage>("RegisterPage", login);
 		reg.lbEdit = new UILabel[] { Label("Nick", reg), Label("Password", reg), Label("Confirm", reg) };
 		reg.goMsgFail = Go("FailMessage", reg, false);
 		reg.goMsgPW = Go("PasswordMessage", reg, false);
