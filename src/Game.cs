@@ -143,8 +143,11 @@ public class Game : MonoBehaviour {
 		startState = state;
 		LoadStage(0);
 	}
+	// Only a bought car is raced.
 	public void ChangeCar(int index) {
-		RP3D.ChangeCar(index + 1);
+		if(RP3D.IsBuyCar(index + 1)) {
+			RP3D.ChangeCar(index + 1);
+		}
 	}
 	public void CheckUpdate() {
 		Updater.instance.CheckUpdate();

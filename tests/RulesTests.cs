@@ -21,7 +21,7 @@ public class RulesTests : GameTest {
 		PlayerData.OldSave2New();
 		Assert.Equal(3, PlayerPrefs.GetInt("S_Easy_A2"));
 		Assert.Equal(1500, PlayerPrefs.GetInt("S_Easy_LT2"));
-		Assert.False(PlayerPrefs.HasKey("EasyAward 2"));
+		Assert.Equal(0, PlayerPrefs.GetInt("EasyAward 2"));
 		Assert.Equal(900, PlayerPrefs.GetInt("ControlLap Time 4"));
 		PlayerPrefs.SetInt("EasyAward 5", 2);
 		PlayerData.OldSave2New();

@@ -105,20 +105,7 @@ namespace Server {
 		static NameValueCollection ReadForm(HttpListenerRequest req) {
 			string body;
 			using (var reader = new StreamReader(req.InputStream, Encoding.UTF8)) body = reader.ReadToEnd();
-			string type = req.ContentType ?? "";
-			if (!type.StartsWith("multipart/form-data")) return HttpUtility.ParseQueryString(body);
-			// multipart: each part is headers, blank line, value
-			var form = new NameValueCollection();
-			string boundary = "--" + type.Substring(type.IndexOf("boundary=") + 9).Trim('"');
-			foreach (string part in body.Split(boundary)) {
-				int split = part.IndexOf("\r\n\r\n");
-				int at = part.IndexOf("name=\"");
-				if (split < 0 || at < 0 || at > split) continue;
-				string name = part.Substring(at + 6, part.IndexOf('"', at + 6) - at - 6);
-				string value = part.Substring(split + 4);
-				form[name] = value.EndsWith("\r\n") ? value.Substring(0, value.Length - 2) : value;
-			}
-			return form;
+			return HttpUtility.ParseQueryString(body);
 		}
 
 		string Call(string method, NameValueCollection f, out bool plain) {

@@ -75,7 +75,6 @@ namespace UnityEngine {
 
 		// Runs one frame of the given length, in the engine's order.
 		public static void Frame(float seconds) {
-			Time.unscaledDeltaTime = seconds;
 			Time.deltaTime = seconds * Time.timeScale;
 			Time.time += Time.deltaTime;
 			Time.frameCount++;

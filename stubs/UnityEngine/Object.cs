@@ -229,8 +229,6 @@ namespace UnityEngine {
 		}
 		public Vector3 localEulerAngles { get { return eulerAngles; } set { eulerAngles = value; } }
 		public Transform root { get { return _parent == null ? this : _parent.root; } }
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
 		public void Rotate(Vector3 euler) { eulerAngles += euler; }
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 	}
@@ -243,7 +241,5 @@ namespace UnityEngine {
 		public bool GetBool(string name) { return bools.TryGetValue(name, out bool v) && v; }
 	}
 
-	public class Collision {
-		public GameObject gameObject;
-	}
+	public class Collision { }
 }

@@ -11,9 +11,9 @@ using System.Threading;
 using System.Threading.Tasks;
 
 namespace UnityEngine {
-	public enum SystemLanguage { English, Chinese, Korean }
-	public enum KeyCode { None, Escape, Return, Space }
-	public enum TextureFormat { ARGB32, RGB24 }
+	public enum SystemLanguage { English, Chinese }
+	public enum KeyCode { None, Escape }
+	public enum TextureFormat { ARGB32 }
 	public enum TouchScreenKeyboardType { Default, URL }
 
 	public static class Application {
@@ -28,7 +28,7 @@ namespace UnityEngine {
 	}
 
 	public static class Time {
-		public static float deltaTime, unscaledDeltaTime, time;
+		public static float deltaTime, time;
 		public static float timeScale = 1;
 		public static int frameCount;
 	}
@@ -68,7 +68,6 @@ namespace UnityEngine {
 		public static string GetString(string key, string defaultValue = "") { return Data.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
 		public static void SetInt(string key, int value) { Set(key, value); }
 		public static void SetString(string key, string value) { Set(key, value); }
-		public static bool HasKey(string key) { return Data.ContainsKey(key); }
 		public static void DeleteKey(string key) { Data.Remove(key); Save(); }
 		public static void Save() {
 			Directory.CreateDirectory(Application.persistentDataPath);
@@ -139,7 +138,6 @@ namespace UnityEngine {
 		public static float Round(float f) { return MathF.Round(f); }
 		public static int Min(int a, int b) { return Math.Min(a, b); }
 		public static int Max(int a, int b) { return Math.Max(a, b); }
-		public static float Abs(float f) { return Math.Abs(f); }
 		public static float Clamp(float value, float min, float max) { return Math.Clamp(value, min, max); }
 		public static float MoveTowards(float current, float target, float maxDelta) {
 			return Math.Abs(target - current) <= maxDelta ? target : current + Math.Sign(target - current) * maxDelta;
@@ -152,7 +150,6 @@ namespace UnityEngine {
 	public struct Vector2 {
 		public float x, y;
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
-		public override string ToString() { return "(" + x + ", " + y + ")"; }
 	}
 
 	public struct Vector3 {
@@ -166,7 +163,6 @@ namespace UnityEngine {
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
 		public static Vector3 operator *(float d, Vector3 a) { return a * d; }
 		public static float Distance(Vector3 a, Vector3 b) { Vector3 d = a - b; return MathF.Sqrt(d.x * d.x + d.y * d.y + d.z * d.z); }
-		public override string ToString() { return "(" + x + ", " + y + ", " + z + ")"; }
 	}
 
 	public struct Color {
@@ -236,7 +232,7 @@ namespace UnityEngine {
 		static HttpClient client = new HttpClient();
 		public static int pending;
 		Task<byte[]> task;
-		public string url;
+		string url;
 		public string error;
 
 		public WWW(string url) : this(url, null) { }
@@ -244,6 +240,7 @@ namespace UnityEngine {
 			this.url = url;
 			Interlocked.Increment(ref pending);
 			task = Run(form);
+			task.ContinueWith(t => Interlocked.Decrement(ref pending));
 		}
 		async Task<byte[]> Run(WWWForm form) {
 			try {
@@ -254,9 +251,6 @@ namespace UnityEngine {
 			catch (Exception e) {
 				error = e.Message;
 				return new byte[0];
-			}
-			finally {
-				Interlocked.Decrement(ref pending);
 			}
 		}
 		public bool isDone { get { return task.IsCompleted; } }
