@@ -146,8 +146,10 @@ public class NetworkTests : GameTest {
 		Account("alice");
 		Account("bob");
 		Account("carol");
-		GameNetwork.SetRecommend("bob", "alice", null);
-		GameNetwork.SetRecommend("carol", "alice", null);
+		foreach(string id in new[] { "bob", "carol" }) {
+			GameNetwork.SetRecommend(id, "alice", null);
+			Program.Settle();
+		}
 		PlayerData.SaveID("alice");
 		Reload();
 		Assert.Equal("ID : bob registered you as a recommender", Text("RecommendNotice/Content/Text"));
