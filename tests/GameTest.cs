@@ -63,4 +63,21 @@ public class GameTest : IDisposable {
 		Send("Acc", "OnPress", "false");
 		Program.Run(3f);
 	}
+	// Waits for the server's answers without running frames.
+	protected static void Answers() {
+		while(0 < WWW.pending) {
+			System.Threading.Thread.Sleep(5);
+		}
+	}
+	protected static void Park(int stage) {
+		Answers();
+		Drive(1.65f + (stage - 1) / 6.4f);
+	}
+	protected static string Sprite(string name) {
+		return Program.Find(name).GetComponent<UISprite>().spriteName;
+	}
+	protected static void Reload() {
+		Application.LoadLevel("Main");
+		Program.Settle();
+	}
 }

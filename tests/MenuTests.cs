@@ -8,16 +8,6 @@ public class MenuTests : GameTest {
 		Send("ThemePage", "ClickedEasy");
 		Send(stage, "OnClick");
 	}
-	static void Reload() {
-		Application.LoadLevel("Main");
-		Program.Settle();
-	}
-	static void Park(int stage) {
-		while(0 < WWW.pending) {
-			System.Threading.Thread.Sleep(5);
-		}
-		Drive(1.65f + (stage - 1) / 6.4f);
-	}
 	static void Escape(string gui) {
 		Input.PressKey(KeyCode.Escape);
 		Program.Settle();
@@ -28,9 +18,6 @@ public class MenuTests : GameTest {
 	const string Item = "Grid/Item(Clone)";
 	static UILabel Price(int n) {
 		return Program.Find("Item(Clone)/PriceButton/Price#" + n).GetComponent<UILabel>();
-	}
-	static string Sprite(string name) {
-		return Program.Find(name).GetComponent<UISprite>().spriteName;
 	}
 
 	[Fact]

@@ -21,10 +21,6 @@ public class NetworkTests : GameTest {
 		Program.Settle();
 		return value;
 	}
-	static void Reload() {
-		Application.LoadLevel("Main");
-		Program.Settle();
-	}
 
 	[Fact]
 	public void CreateIDWarnsOnTakenIDAndUnknownRecommenderThenUploadsScores() {

@@ -3,21 +3,8 @@ using Xunit;
 using F = MainGUI.TimeFormat;
 
 public class RaceTests : GameTest {
-	// Waits for the server's answers without running frames.
-	static void Answers() {
-		while(0 < WWW.pending) {
-			System.Threading.Thread.Sleep(5);
-		}
-	}
-	static void Park(int stage) {
-		Answers();
-		Drive(1.65f + (stage - 1) / 6.4f);
-	}
 	static string Tex(string name) {
 		return Program.Find(name).GetComponent<UITexture>().mainTexture.name;
-	}
-	static string Sprite(string name) {
-		return Program.Find(name).GetComponent<UISprite>().spriteName;
 	}
 	static void Crash(int times) {
 		while(0 < times--) {
