@@ -177,19 +177,9 @@ namespace Server {
 		}
 
 		static string Row(params string[] pairs) {
-			var sb = new StringBuilder("{\"r\":\"y\"");
-			for (int i = 0; i < pairs.Length; i += 2) sb.Append(",\"").Append(Esc(pairs[i])).Append("\":\"").Append(Esc(pairs[i + 1])).Append('"');
-			return sb.Append('}').ToString();
-		}
-
-		static string Esc(string s) {
-			var sb = new StringBuilder();
-			foreach (char c in s) {
-				if (c == '"' || c == '\\') sb.Append('\\').Append(c);
-				else if (c < ' ') sb.Append("\\u").Append(((int)c).ToString("x4"));
-				else sb.Append(c);
-			}
-			return sb.ToString();
+			var row = new Dictionary<string, string> { { "r", "y" } };
+			for (int i = 0; i < pairs.Length; i += 2) row[pairs[i]] = pairs[i + 1];
+			return System.Text.Json.JsonSerializer.Serialize(row);
 		}
 	}
 
