@@ -1,6 +1,8 @@
 // The engine host's scene part: builds the menu scene "Main" and the stage scenes as their scene files
 // would, with every object named as the scripts look it up and every field the scripts use wired.
+using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.Advertisements.MiniJSON;
 
 public static class Scenes {
 	public static void Build(string level) {
@@ -12,6 +14,17 @@ public static class Scenes {
 		}
 	}
 
+	// The levels in the build: the menu and each theme's stages.
+	public static List<string> Levels() {
+		List<string> levels = new List<string> { "Main" };
+		foreach(object row in (List<object>)Json.Deserialize(Resources.Load<TextAsset>("Data/Themes").text)) {
+			Dictionary<string, object> theme = (Dictionary<string, object>)row;
+			for(int stage = 1; stage <= (long)theme["maxStage"]; stage++) {
+				levels.Add(theme["name"].ToString() + stage);
+			}
+		}
+		return levels;
+	}
 	static GameObject Go(string name, Component parent = null, bool active = true) {
 		GameObject go = new GameObject(name);
 		if(parent != null) {
@@ -30,6 +43,11 @@ public static class Scenes {
 	}
 	static Coin CoinLabel(Component parent) {
 		return Label("Coin", parent, "0").gameObject.AddComponent<Coin>();
+	}
+	static void Message(GameObject button, GameObject target, string functionName) {
+		UIButtonMessage message = button.AddComponent<UIButtonMessage>();
+		message.target = target;
+		message.functionName = functionName;
 	}
 	static Texture2D Tex(string name) {
 		return new Texture2D(1, 1) { name = name };
@@ -60,7 +78,6 @@ public static class Scenes {
 		gui.lbLog = Label("Log", gui);
 		gui.lbLog.gameObject.AddComponent<Log>();
 		gui.recommendReward = 1000;
-		CoinLabel(gui);
 		Add<UITexture>("Oil", gui).gameObject.AddComponent<Oil>();
 		Label("UnityReward", gui).gameObject.AddComponent<UnityReward>();
 		Add<GetCoinTip>("GetCoinTip", gui);
@@ -68,6 +85,10 @@ public static class Scenes {
 		logo.dorvotroLogo = Tex("logo");
 		logo.gs = new GUIStyle();
 		gui.pages = new GameObject[10];
+		UnityAds ads = (UnityAds)Object.FindObjectOfType(typeof(UnityAds));
+		if(ads == null) {
+			ads = Add<UnityAds>("UnityAds");
+		}
 
 		MainPage mp = Add<MainPage>("MainPage", gui);
 		gui.pages[0] = mp.gameObject;
@@ -76,6 +97,8 @@ public static class Scenes {
 		mp.goRestore = Go("Restore", mp);
 		mp.goCreateID = Go("CreateIDButton", mp);
 		mp.goUnityAdsButton = Add<UnityAdsButton>("UnityAdsButton", mp).gameObject;
+		Message(mp.goUnityAdsButton, ads.gameObject, "ShowUnityAds");
+		CoinLabel(mp);
 		LinkButton link = Add<LinkButton>("LinkButton", mp);
 		link.lbURL = Label("URL", link, "http://www.studio.example/links");
 		DailyEvent daily = Add<DailyEvent>("DailyEvent", mp);
@@ -83,6 +106,7 @@ public static class Scenes {
 		daily.popup = Add<DailyEventPopup>("DailyEventPopup", daily);
 		daily.popup.lbText = Label("Text", daily.popup);
 		daily.popup.lbReword = Label("Reward", daily.popup);
+		Message(daily.go, daily.popup.gameObject, "Toggle");
 
 		ThemePage tp = Add<ThemePage>("ThemePage", gui, false);
 		gui.pages[1] = tp.gameObject;
@@ -169,7 +193,7 @@ public static class Scenes {
 			info.isLock = 0 < i;
 			info.price = ((GameObject)Resources.Load("Prefabs/DorvotroCar" + (i + 1))).GetComponent<Car>().price;
 			info.garage = gp;
-			info.goLock = Go("Lock", info);
+			info.goLock = Go("Lock", info, info.isLock);
 			info.goSelect = Go("Select", info);
 			info.lbPrice = Label("Price", info);
 			gp.carInfo[i] = info;
@@ -254,7 +278,6 @@ public static class Scenes {
 	static void BuildStage() {
 		GameGUI gui = Add<GameGUI>("GameGUI");
 		gui.gameObject.AddComponent<ExitAdManager>().goPopup = Go("ExitPopup", gui, false);
-		gui.lbCountDown = Label("CountDown", gui);
 		gui.lbStageName = Label("StageName", gui);
 		gui.lbStageNum = Label("StageNum", gui);
 		gui.lbCC = Label("CC", gui);
@@ -273,6 +296,7 @@ public static class Scenes {
 
 		ReadyPage ready = Add<ReadyPage>("ReadyPage", gui);
 		ready.goCountdown = Go("Countdown", ready);
+		gui.lbCountDown = Label("CountDown", ready.goCountdown.transform);
 		ready.goReady = Go("Ready", ready);
 		PlayPage pp = Add<PlayPage>("PlayPage", gui, false);
 		gui.pages = new GameObject[] { ready.gameObject, pp.gameObject };

@@ -10,12 +10,12 @@ public class AchievementBar : MonoBehaviour {
 	public UITexture txGuage;
 	Achievement achievement;
 	/// <summary>
-	/// Skipped on the first enable because Start has not yet set achievement; later enables refresh
-	/// the text.
+	/// Start has not yet set achievement on the first enable, so it is set here too; every enable
+	/// refreshes the text.
 	/// </summary>
 	void OnEnable() {
 		if(achievement == null) {
-			return;
+			achievement = NG.Singleton<AchievementManager>.instance.achievements[index];
 		}
 		lbSub.text = achievement.GetSubTitle();
 		lbStep.text = achievement.step.ToString();

@@ -19,14 +19,19 @@ public class AchievementManager : NG.Singleton<AchievementManager>
 			// Achieve is called once for each achievement whose condition holds.
 			if(achievements[i].CheckCondition(flag))
 			{
-				Achieve();
+				Achieve(achievements[i]);
 			}
 		}
 	}
 	
-	public void Achieve()
+	public void Achieve(Achievement achievement)
 	{
-                
+		// Moves on to the next goal, and stays at the last one.
+		ClearTotalStageAchievement clear = achievement as ClearTotalStageAchievement;
+		if(clear != null && clear.step < clear.needStages.Length - 1)
+		{
+			clear.step++;
+		}
 	}
 	
 	protected override void Awake()

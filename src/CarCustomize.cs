@@ -19,7 +19,11 @@ public class CarCustomize {
 	}
 	public void UseItem(int id) {
 		ItemData data = NG.Singleton<ItemData>.instance;
-		items.RemoveAll(i => data.GetItem(i).type == data.GetItem(id).type);
+		for(int i = items.Count - 1; 0 <= i; i--) {
+			if(data.GetItem(items[i]).type == data.GetItem(id).type) {
+				items.RemoveAt(i);
+			}
+		}
 		items.Add(id);
 		UseItems();
 	}
@@ -28,7 +32,12 @@ public class CarCustomize {
 	}
 	// Every item in use is bought.
 	public bool CanCustom() {
-		return items.TrueForAll(RP3D.IsBuyItem);
+		for(int i = 0; i < items.Count; i++) {
+			if(!RP3D.IsBuyItem(items[i])) {
+				return false;
+			}
+		}
+		return true;
 	}
 	public void SaveCar() {
 		PlayerPrefs.SetString("CarItems" + car.num, string.Join(",", items));

@@ -6,6 +6,8 @@ using UnityEngine;
 public class Coin : MonoBehaviour
 {
   float cps;
+  // The part of a coin that the label has not yet shown.
+  float rest;
   int coin;
   UILabel lb;
 
@@ -21,6 +23,7 @@ public class Coin : MonoBehaviour
     // The rate equals the gap between target and display, so the label arrives in about one
     // second. Display 100 and coins 400 give 300 per second.
     cps = coin - int.Parse(lb.text);
+    rest = 0;
   }
 
   void OnEnable()
@@ -47,7 +50,9 @@ public class Coin : MonoBehaviour
       return;
 
     int c = 0;
-    int value = (int)(float.Parse(lb.text) + (cps * Time.deltaTime));
+    float next = float.Parse(lb.text) + rest + (cps * Time.deltaTime);
+    int value = (int)next;
+    rest = next - value;
     if(0 < cps)
     {
       // Clamps at the target and stops, so the label never overshoots.

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using UnityEngine.Advertisements.MiniJSON;
 
 /// <summary>
 /// The game's core, made in the menu scene and kept across scenes: coins and oil, the themes, the
@@ -192,8 +193,22 @@ public class Game : MonoBehaviour {
 		}
 		_instance = this;
 		DontDestroyOnLoad(gameObject);
-		System.Text.Json.JsonSerializerOptions options = new System.Text.Json.JsonSerializerOptions { IncludeFields = true };
-		themes = System.Text.Json.JsonSerializer.Deserialize<List<ThemeData>>(Resources.Load<TextAsset>("Data/Themes").text, options);
+		themes = new List<ThemeData>();
+		foreach(object row in (List<object>)Json.Deserialize(Resources.Load<TextAsset>("Data/Themes").text)) {
+			Dictionary<string, object> dic = (Dictionary<string, object>)row;
+			ThemeData theme = new ThemeData();
+			theme.name = dic["name"].ToString();
+			theme.displayName = dic["displayName"].ToString();
+			theme.maxStage = int.Parse(dic["maxStage"].ToString());
+			theme.season = int.Parse(dic["season"].ToString());
+			List<object> goldTimes = (List<object>)dic["goldTimes"];
+			theme.goldTimes = new int[goldTimes.Count];
+			for(int i = 0; i < goldTimes.Count; i++) {
+				theme.goldTimes[i] = int.Parse(goldTimes[i].ToString());
+			}
+			theme.silverRate = System.Convert.ToSingle(dic["silverRate"]);
+			themes.Add(theme);
+		}
 	}
 	void Start() {
 		PlayerData.OldSave2New();
@@ -206,6 +221,7 @@ public class Game : MonoBehaviour {
 		}
 		if(Application.loadedLevelName == "Main") {
 			MainGUI.instance.ChangeState(startState);
+			CheckUpdate();
 		}
 		else {
 			introCamera = (IntroCamera)FindObjectOfType(typeof(IntroCamera));

@@ -68,6 +68,7 @@ public class MainGUI : MonoBehaviour
 
   public void ShowUpdatePopup(bool show = true)
   {
+    pages[(int)GUIState.Update].GetComponent<UpdatePage>().ShowPopup(show);
   }
 
   public void ChangeState(GUIState state)

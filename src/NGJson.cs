@@ -14,7 +14,12 @@ public class NGJson {
 		}
 		else if(json is List<object>) {
 			foreach(object row in (List<object>)json) {
-				rows.Add(row as Dictionary<string, object> ?? new Dictionary<string, object>());
+				if(row is Dictionary<string, object>) {
+					rows.Add((Dictionary<string, object>)row);
+				}
+				else {
+					rows.Add(new Dictionary<string, object>());
+				}
 			}
 		}
 	}

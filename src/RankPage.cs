@@ -115,7 +115,10 @@ public class RankPage : MonoBehaviour {
                 int totalScore = 0;
                 int totalLapTimes = 0;
 
-                PlayerData.LoadTotalScore(out totalScore, out totalLapTimes);
+                if (key == "TotalS2")
+                    PlayerData.LoadTotalS2(out totalScore, out totalLapTimes);
+                else
+                    PlayerData.LoadTotalScore(out totalScore, out totalLapTimes);
 
                 rankBars[i].SetData(
                     myRank.ToString(),

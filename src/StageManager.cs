@@ -14,18 +14,19 @@ public class StageManager : MonoBehaviour {
 	Car car;
 	int step;
 	int life;
-	bool cleared;
+	// Cleared or failed: the stage is over until a retry.
+	bool over;
 
 	public void ResetStage() {
 		life = maxLife;
 		step = 0;
-		cleared = false;
+		over = false;
 		PutBack();
 		GameGUI.instance.ChangeLife(life);
 		GameGUI.instance.ChangeStep(1, spots.Length);
 	}
 	public void Crash() {
-		if(cleared || life < 1) {
+		if(over) {
 			return;
 		}
 		life--;
@@ -35,6 +36,8 @@ public class StageManager : MonoBehaviour {
 			GameGUI.instance.ShowRevert(true);
 		}
 		else {
+			over = true;
+			car.Stop();
 			GameGUI.instance.Fail();
 		}
 	}
@@ -52,7 +55,7 @@ public class StageManager : MonoBehaviour {
 		ResetStage();
 	}
 	void Update() {
-		if(cleared || GameGUI.instance.state != GameGUI.GameState.Play) {
+		if(over || GameGUI.instance.state != GameGUI.GameState.Play) {
 			return;
 		}
 		if(car.velocity == 0f && Vector3.Distance(car.transform.position, spots[step].position) < spotRadius) {
@@ -61,7 +64,7 @@ public class StageManager : MonoBehaviour {
 				GameGUI.instance.ChangeStep(step + 1, spots.Length);
 			}
 			else {
-				cleared = true;
+				over = true;
 				car.Stop();
 				Game.instance.ClearStage();
 			}

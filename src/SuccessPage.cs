@@ -30,7 +30,7 @@ public class SuccessPage : MonoBehaviour {
 		StageManager stmanager = GameObject.Find("StageManager").GetComponent<StageManager>();
 		if( Game.instance.IsGameMode( DailyEvent.mode ) )
 		{
-			if( stmanager.stageNum == DailyEvent.eventStage )
+			if( !DailyEvent.IsComplete() && stmanager.stageNum == DailyEvent.eventStage )
 			{
 				goEvent.SetActive(true);
 				DailyEvent.Complete();

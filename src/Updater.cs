@@ -24,7 +24,13 @@ public class Updater : NG.Singleton<Updater> {
 		for(int i = 0; i < config.GetInt("Hot", "count"); i++) {
 			files.Add(config.GetValue("Hot", i.ToString()));
 		}
-		yield return FileManager.instance.Download(files.FindAll(f => 0 < f.Length));
+		// A name left empty is skipped.
+		for(int i = files.Count - 1; 0 <= i; i--) {
+			if(files[i].Length < 1) {
+				files.RemoveAt(i);
+			}
+		}
+		yield return FileManager.instance.Download(files);
 		isDownloading = false;
 		string version = config.GetValue("Version", "client");
 		if(MainGUI.instance != null && 0 < version.Length && new System.Version(Game.clientVersion) < new System.Version(version)) {

@@ -86,6 +86,10 @@ public class MenuTests : GameTest {
 		Assert.Equal("original-stage-trophy02", Sprite("Buttons/2/Trophy"));
 		Assert.Equal("00:09.12", Text("Buttons/2/Time"));
 		Assert.True(Shown("Buttons/12") && !Shown("Buttons/13"));
+		Send("Buttons/11", "OnClick");
+		Send("NewGarage", "OnClickGo");
+		Assert.True(Application.loadedLevelName == "Main" && Shown("NewGarage"));
+		Send("NewGarage", "OnClickBack");
 		Send("StagePage", "ClickedBack");
 		Send("ThemePage", "ClickControl");
 		Assert.Equal("5", Text("TrophyCount"));
@@ -126,7 +130,7 @@ public class MenuTests : GameTest {
 		Game.AddCoin(1500);
 		Send("MainPage", "ClickedGarage");
 		Assert.True(Text("Car1/Price") == "1000" && Shown("Car0/Select") && Shown("GaragePage/OK") && Shown("Car1/Lock"));
-		Assert.False(Shown("Car2/Lock") || Shown("Car1/Select") || Shown("GaragePage/Buy"));
+		Assert.False(Shown("Car0/Lock") || Shown("Car2/Lock") || Shown("Car1/Select") || Shown("GaragePage/Buy"));
 		Send("Car3", "OnClick");
 		Assert.Equal("bttn_buy_grey", Sprite("GaragePage/Buy"));
 		Send("GaragePage", "OnClickBuy");
@@ -176,25 +180,41 @@ public class MenuTests : GameTest {
 
 	[Fact]
 	public void FinishedAdPaysCoinsLabelsRunTo() {
+		Assert.True(Text("UnityReward") == "100" && Program.Find("UnityReward").GetComponent<UILabel>().enabled);
+		Game.AddCoin(22);
+		Send("MainGUI", "RefreshCoin");
+		Program.Run(1.2f);
+		Assert.Equal("22", Text("MainPage/Coin"));
+		Send("UnityAdsButton", "OnClick");
+		Program.Run(1.2f);
+		Assert.Equal("122", Text("MainPage/Coin"));
 		Garage();
 		Assert.True(Shown("GetCoinTip"));
 		Send("NewGarage", "OnClickGetCoin");
-		Assert.InRange(int.Parse(Text("NewGarage/Coin")), 1, 99);
+		Assert.InRange(int.Parse(Text("NewGarage/Coin")), 1, 221);
 		Program.Run(1.2f);
-		Assert.True(Text("NewGarage/Coin") == "100" && Text("MainGUI/Coin") == "100" && Text("UnityReward") == "100");
+		Assert.Equal("222", Text("NewGarage/Coin"));
+		Send("MainGUI", "ChangeState", "Main");
+		Program.Run(1.2f);
+		Assert.Equal("222", Text("MainPage/Coin"));
 		Reload();
 		Assert.False(Shown("GetCoinTip"));
 	}
 
 	[Fact]
 	public void DailyEventClearCompletesDayAndPays() {
-		DailyEventPopup popup = Program.Find("DailyEvent").GetComponent<DailyEvent>().popup;
-		Assert.True(Shown("EventButton") && popup.lbReword.text == "500");
-		int stage = int.Parse(popup.lbText.text.Substring(5));
+		Assert.False(Shown("DailyEventPopup"));
+		Send("EventButton", "OnClick");
+		Assert.Equal("500", Text("DailyEventPopup/Reward"));
+		int stage = int.Parse(Text("DailyEventPopup/Text").Substring(5));
 		Send("DailyEvent", "OnClickGo");
 		Program.Run(7.5f);
 		Park(stage);
 		Assert.True(Shown("ResultPage/Event") && Game.GetCoin() == 800 && PlayerPrefs.GetInt("DailyEventCount") == 1);
+		Send("ResultRank", "OnClickRestart");
+		Program.Run(7.5f);
+		Park(stage);
+		Assert.True(!Shown("ResultPage/Event") && Game.GetCoin() < 1200 && PlayerPrefs.GetInt("DailyEventCount") == 1);
 		Send("PlayPage", "Menu");
 		Send("MainGUI", "BackState");
 		Assert.False(Shown("EventButton"));
@@ -209,19 +229,22 @@ public class MenuTests : GameTest {
 	}
 
 	[Fact]
-	public void AchievementsShowGoalAndClearedCount() {
-		Send("MainPage", "OnClickAchievements");
-		Send("MainGUI", "BackState");
+	public void AchievementsShowGoalAndClearedCountAndMoveOn() {
 		Send("MainPage", "OnClickAchievements");
 		Assert.True(Text("AchievementBar0/Title") == "Trophy Collect" && Text("AchievementBar0/Sub") == "1 Trophys" && Text("AchievementBar0/StepText") == "0/1");
 		Send("MainGUI", "BackState");
 		Race();
 		Park(1);
 		Send("PlayPage", "Menu");
-		// The bars fill in from their second showing.
 		Send("MainGUI", "ChangeState", "Achievement");
-		Send("MainGUI", "BackState");
-		Send("MainGUI", "ChangeState", "Achievement");
-		Assert.Equal("1/1", Text("AchievementBar0/StepText"));
+		Assert.True(Text("AchievementBar0/Sub") == "10 Trophys" && Text("AchievementBar0/StepText") == "1/10");
+		AchievementManager manager = NG.Singleton<AchievementManager>.instance;
+		for(int stage = 1; stage <= 10; stage++) {
+			for(int mode = 0; mode < 5; mode++) {
+				PlayerPrefs.SetInt(PlayerData.GetAwardKey(mode, stage), 1);
+			}
+			manager.Check((int)AchievementManager.AchieveFlag.ClearStage);
+		}
+		Assert.Equal("50/50", manager.achievements[0].GetStepText());
 	}
 }

@@ -119,22 +119,23 @@ public class NetworkTests : GameTest {
 		for(int i = 0; i < 11; i++) {
 			Account("p" + i, "TotalS2", (500000 + i).ToString(), "TotalScore", (900000 - i).ToString());
 		}
-		Account("me", "TotalS2", "100", "TotalScore", "950000");
+		Account("me", "TotalS2", "299986", "TotalScore", "950000");
+		Account("ann", "TotalScore", "950000");
 		PlayerData.SaveID("me");
+		PlayerPrefs.SetInt("TotalS2", 299986);
 		PlayerPrefs.SetInt("TotalScore", 950000);
 		Reload();
 		Send("MainPage", "ClickedRank");
 		Assert.False(Shown("LoginButton"));
 		Assert.Equal("p10", Text("RankBar/ID#1"));
 		Assert.Equal("5", Text("RankBar/Trophy#1"));
-		Assert.Equal("12", Text("RankBar/Rank#10"));
-		Assert.Equal("me", Text("RankBar/ID#10"));
+		Assert.True(Text("RankBar/Rank#10") == "12" && Text("RankBar/ID#10") == "me" && Text("RankBar/Trophy#10") == "2" && Text("RankBar/LapTime#10") == "00:00:13");
 		Assert.Equal("my_bar", Program.Find("RankBar#10").GetComponent<UITexture>().mainTexture.name);
 		Send("RankPage", "OnClickTotal");
-		Assert.Equal("me", Text("RankBar/ID#1"));
-		Assert.Equal("9", Text("RankBar/Trophy#1"));
-		Assert.Equal("my_bar", Program.Find("RankBar#1").GetComponent<UITexture>().mainTexture.name);
-		Assert.Equal("p0", Text("RankBar/ID#2"));
+		Assert.True(Text("RankBar/ID#1") == "ann" && Text("RankBar/Rank#2") == "2" && Text("RankBar/ID#2") == "me" && Text("RankBar/Trophy#2") == "9");
+		Assert.Equal("bar", Program.Find("RankBar#1").GetComponent<UITexture>().mainTexture.name);
+		Assert.Equal("my_bar", Program.Find("RankBar#2").GetComponent<UITexture>().mainTexture.name);
+		Assert.Equal("p0", Text("RankBar/ID#3"));
 	}
 
 	[Fact]
@@ -183,11 +184,14 @@ public class NetworkTests : GameTest {
 		Send("MainGUI", "ChangeState", "Update");
 		Program.Send("UpdatePage", "ClickedClose", null);
 		Host.Frame(0.03f);
-		Assert.Equal("Downloading... (0/1)", Text("UpdatePage/Message"));
+		Assert.True(Text("UpdatePage/Message") == "Downloading... (0/1)" && !Shown("UpdatePage/Popup"));
 		Program.Settle();
 		Assert.Equal(string.Empty, Text("UpdatePage/Message"));
 		Send("UpdatePage", "ClickedOK");
 		Assert.Contains("OpenURL https://play.google.com", log.ToString());
+		Race();
+		Send("PlayPage", "Menu");
+		Assert.True(Shown("UpdateButton"));
 		Game.clientVersion = "1.1";
 		Reload();
 		Send("MainGUI", "ChangeState", "Update");

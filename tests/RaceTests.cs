@@ -28,7 +28,7 @@ public class RaceTests : GameTest {
 			Program.Run(1f);
 		}
 		Program.Run(1.5f);
-		Assert.StartsWith("00:01.", Text("PlayPage/Time"));
+		Assert.True(Text("PlayPage/Time").StartsWith("00:01.") && !Shown("CountDown"));
 	}
 
 	[Fact]
@@ -142,7 +142,8 @@ public class RaceTests : GameTest {
 		Race();
 		Crash(3);
 		Assert.True(Shown("RetryLong") && Shown("CreateID") && !Shown("ResultTrophy/Trophy1") && !Shown("Next") && !Shown("Retry"));
-		Assert.True(Tex("ResultTrophy/Title") == "GUI/Play/Result/text_failed" && PlayerPrefs.GetInt("S_Easy_A1") == 0);
+		Park(1);
+		Assert.True(Tex("ResultTrophy/Title") == "GUI/Play/Result/text_failed" && PlayerPrefs.GetInt("S_Easy_A1") == 0 && Game.GetCoin() == 0);
 		Send("ResultRank", "OnClickGarage");
 		Send("NewGarage", "OnClickGo");
 		Assert.Equal("Easy1", Application.loadedLevelName);

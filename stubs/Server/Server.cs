@@ -140,11 +140,10 @@ namespace Server {
 					return yes;
 				case "GetRank":
 					if (!data.ContainsKey(id) || !data[id].TryGetValue(key, out value)) return no;
-					return Row("rank", Rank(key, value), "total", Holders(key).Count().ToString());
+					return Row("rank", (1 + Ranked(key).TakeWhile(h => h.Key != id).Count()).ToString(), "total", Holders(key).Count().ToString());
 				case "GetTopRank":
 					int.TryParse(f["count"], out int count);
-					return List(Holders(key).OrderByDescending(h => h.Value).ThenBy(h => h.Key, StringComparer.Ordinal).Take(Math.Max(count, 0))
-						.Select(h => Row("rank", Rank(key, h.Value), "id", h.Key, "value", h.Value.ToString())));
+					return List(Ranked(key).Take(Math.Max(count, 0)).Select((h, i) => Row("rank", (i + 1).ToString(), "id", h.Key, "value", h.Value.ToString())));
 				case "GetRecommendList":
 					return List(recommends.Where(r => r.rc == id && !r.confirmed).Select(r => Row("rc", r.id)));
 				case "GetDataAll":
@@ -168,8 +167,9 @@ namespace Server {
 				if (player.Value.TryGetValue(key, out int v)) yield return new KeyValuePair<string, int>(player.Key, v);
 		}
 
-		string Rank(string key, int value) {
-			return (1 + Holders(key).Count(h => h.Value > value)).ToString();
+		// A rank is the place in this order: value high to low, then id.
+		IEnumerable<KeyValuePair<string, int>> Ranked(string key) {
+			return Holders(key).OrderByDescending(h => h.Value).ThenBy(h => h.Key, StringComparer.Ordinal);
 		}
 
 		static string List(IEnumerable<string> rows) {

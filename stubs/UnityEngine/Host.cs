@@ -9,7 +9,8 @@ namespace UnityEngine {
 	public static class Host {
 		public static Action<string> buildScene;
 		static List<GameObject> objects = new List<GameObject>();
-		static List<string> levels = new List<string>();
+		// The levels in the build, as the host lists them; Application.loadedLevel is the index.
+		public static List<string> levels = new List<string>();
 		static bool loading;
 		static string pendingLevel;
 		internal static List<Object> destroyQueue = new List<Object>();
@@ -118,7 +119,6 @@ namespace UnityEngine {
 			}
 			coroutines.RemoveAll(co => co.owner.destroyed);
 			Application.loadedLevelName = level;
-			if (!levels.Contains(level)) levels.Add(level);
 			Application.loadedLevel = levels.IndexOf(level);
 			loading = true;
 			try {
@@ -138,7 +138,10 @@ namespace UnityEngine {
 			EndFrame();
 		}
 
-		internal static void LoadLevel(string name) { pendingLevel = name; }
+		internal static void LoadLevel(string name) {
+			if (levels.Contains(name)) pendingLevel = name;
+			else Debug.LogError("Level '" + name + "' is not in the build, so it can't be loaded");
+		}
 
 		internal static void DestroyNow(Object obj) {
 			if (obj == null) return;

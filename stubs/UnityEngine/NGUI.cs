@@ -27,6 +27,15 @@ public class UITexture : UIBasicSprite {
 	public float fillAmount = 1f;
 }
 
+// A button wired to a method in the scene: a click calls functionName on the target's scripts.
+public class UIButtonMessage : MonoBehaviour {
+	public GameObject target;
+	public string functionName;
+	void OnClick() {
+		foreach (MonoBehaviour mb in target.GetComponents<MonoBehaviour>()) Host.Call(mb, functionName, gameObject);
+	}
+}
+
 // Lays its children out in one column.
 public class UIGrid : MonoBehaviour {
 	public float cellHeight = 100f;

@@ -32,7 +32,6 @@ namespace UnityEngine {
 			Host.Refresh(go);
 			return go;
 		}
-		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
 
 		static GameObject Clone(GameObject src, Dictionary<Object, Object> map) {
 			var go = new GameObject(src.name, false) { activeSelfField = src.activeSelfField };
@@ -91,14 +90,12 @@ namespace UnityEngine {
 			Object[] found = FindObjectsOfType(type);
 			return found.Length > 0 ? found[0] : null;
 		}
-		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 	}
 
 	public sealed class GameObject : Object {
 		internal List<Component> components = new List<Component>();
 		internal bool activeSelfField = true, keep, inScene;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, true) { }
 		internal GameObject(string name, bool inScene) {
 			this.name = name;
@@ -182,7 +179,6 @@ namespace UnityEngine {
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
 		public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return go.GetComponentsInChildren<T>(includeInactive); }
-		public void SendMessage(string methodName, object value = null) { go.SendMessage(methodName, value); }
 	}
 
 	public class Behaviour : Component {

@@ -224,7 +224,6 @@ namespace UnityEngine {
 	public class WWWForm {
 		internal List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
 		public void AddField(string fieldName, string value) { fields.Add(new KeyValuePair<string, string>(fieldName, value)); }
-		public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
 	}
 
 	// Hands on to System.Net.Http: a GET, or a POST when a form is given.
