@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's player loop (not available here). Host is the one non-Unity part:
-// the program that hosts the scripts builds scenes through buildScene and runs frames with Frame.
+// the program that hosts the scripts lists the build's levels, builds scenes through buildScene and runs
+// frames with Frame.
 using System;
 using System.Collections;
 using System.Collections.Generic;
