@@ -48,10 +48,10 @@ public class DailyEvent : MonoBehaviour
 
   public static void CreateEvent()
   {
-    // Seeding with the day of the month gives the same stage all day. Range(1,10) returns stages 1
+    // Seeding with the day of the month gives the same stage all day. Next(1,10) returns stages 1
     // to 9.
-    Random.seed = System.DateTime.Now.Day;
-    eventStage =  Random.Range(1,10);
+    System.Random random = new System.Random(System.DateTime.Now.Day);
+    eventStage =  random.Next(1,10);
   }
 
   public void OnClickGo()

@@ -31,6 +31,7 @@ public class GameGUI : MonoBehaviour {
 	bool isCountDown = false;
 	int gameTime = 0;
 	int oilTime = 0;
+	float restTime = 0;
 
 	bool isZoomIn = true;
 	float distZoomIn;
@@ -237,7 +238,9 @@ public class GameGUI : MonoBehaviour {
 
 		if(!bTimeStop) {
 			// Time.deltaTime scales with timeScale, so the timer stops while the game is paused.
-			gameTime += (int)(Time.deltaTime*1000);
+			restTime += Time.deltaTime*1000;
+			gameTime += (int)restTime;
+			restTime -= (int)restTime;
 
 		}
 		// Fuel burns only in whole units; leftover milliseconds carry over because oilTime moves

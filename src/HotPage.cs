@@ -42,7 +42,7 @@ public class HotPage : MonoBehaviour
       string url = string.Empty;
 
       // Chinese-language devices read the "chinesURL" keys; every other language reads "url".
-      if(Application.systemLanguage.ToString() == "Chinese")
+      if(Application.systemLanguage.ToString().StartsWith("Chinese"))
       {
         url = NG.Singleton<Config>.instance.GetValue("Hot", "chinesURL" + i);
       }

@@ -124,6 +124,7 @@ public class MainGUI : MonoBehaviour
     {
       Debug.LogWarning("MainGUI : Instance is already exist.");
       DestroyObject(this);
+      return;
     }
 
     _instance = this;

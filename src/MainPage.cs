@@ -9,7 +9,7 @@ public class MainPage : MonoBehaviour {
     public GameObject goUnityAdsButton;
 
     private const string UpdateURL = "https://play.google.com/store/apps/details?id=com.example.parkinggame&hl=en";
-    private const string URL_FACEBOOK = "www.facebook.com/exampleparkinggame";
+    private const string URL_FACEBOOK = "https://www.facebook.com/exampleparkinggame";
 	
 	public void OnClickAchievements()
 	{

@@ -189,6 +189,9 @@ public class NewGaragePage : MonoBehaviour
       goCamera.SetActive(false);
     }
 
+    if(GarageObjectManager.instance == null)
+      return;
+
     GarageObjectManager.instance.Hide();
     GarageObjectManager.instance.ClearCar();
   }

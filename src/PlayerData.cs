@@ -9,6 +9,7 @@ using UnityEngine.Advertisements.MiniJSON;
 /// </summary>
 public class PlayerData : NG.Singleton<PlayerData> {
 	public static string syncKey;
+	static int syncValue;
 	
 	/// <summary>
 	/// Pending sync set: key to value still to send. Writing a key again overwrites it, so only the
@@ -204,13 +205,16 @@ public class PlayerData : NG.Singleton<PlayerData> {
 		if (syncKey == null)
 			return;
 		SetData setData = new SetData(syncKey, dicDataSet[syncKey]);
+		syncValue = setData.value;
 		if(function != null)
 			fnResultSendScoreData = function;
 		GameNetwork.SetData(id, setData.key, setData.value, "I", resultSendSyncData);
 	}
 	public static void SendSyncData(DorvotroNetwork.delegateResult function = null) {
-		// isSending blocks a second chain; it is cleared only when the queue empties, so a request
-		// that never answers leaves later sends blocked.
+		// isSending blocks a second chain, which hands its callback to the running one; it is cleared
+		// only when the queue empties, so a request that never answers leaves later sends blocked.
+		if (isSending && function != null)
+			fnResultSendScoreData = function;
 		if (isSending)
 			return;
 		string cid = LoadID ();
@@ -237,8 +241,10 @@ public class PlayerData : NG.Singleton<PlayerData> {
 			_SendSyncData ();
 			return;
 		}
-		// Removes the key before persisting so the saved queue matches what is still unsent.
-		dicDataSet.Remove (syncKey);
+		// Removes the key before persisting so the saved queue matches what is still unsent; a value
+		// saved again while it was being sent stays queued.
+		if (dicDataSet[syncKey] == syncValue)
+			dicDataSet.Remove (syncKey);
 		string s = Json.Serialize (dicDataSet);
 		PlayerPrefs.SetString ("SyncDataList", s);
 		if (0 < dicDataSet.Count) {

@@ -83,6 +83,8 @@ public class RankPage : MonoBehaviour {
         if (jsonData.GetCount() == 0 || jsonData.GetData(0, "r") != "y")
         {
             Debug.LogWarning("resultGetTopRank : result = " + result);
+            myRank = 0;
+            SetRankData();
             return;
         }
 

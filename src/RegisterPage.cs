@@ -39,7 +39,7 @@ public class RegisterPage : MonoBehaviour {
 		else
 		{
             PlayerPrefs.SetString( "Nick", lbEdit[0].text );
-            PlayerPrefs.SetString( "PW", DFSecurity.MD5Hash(lbEdit[1].text) );
+            PlayerPrefs.SetString( "PW", DFSecurity.MD5Hash(passward) );
 
 			MainGUI.instance.ChangeState( MainGUI.GUIState.Main );
 		}

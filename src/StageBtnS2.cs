@@ -77,7 +77,7 @@ public class StageBtnS2 : StageBtn
 		{
 			trophy3.SetActive(true);
 			lbGoldTime.text = "+ " + MainGUI.TimeToString(goldTime, false);
-			lbGoldTime.color = new Color(255, 207, 0);
+			lbGoldTime.color = new Color(255/255f, 207/255f, 0);
 		}
 		else 
 		{
@@ -87,12 +87,12 @@ public class StageBtnS2 : StageBtn
 			if(goldTime < lapTime)
 			{
 				lbGoldTime.text = "+ " + MainGUI.TimeToString(lapTime - goldTime, false);
-				lbGoldTime.color = new Color(0, 231, 211);
+				lbGoldTime.color = new Color(0, 231/255f, 211/255f);
 			}
 			else
 			{
 				lbGoldTime.text = "- " + MainGUI.TimeToString(goldTime - lapTime, false);
-				lbGoldTime.color = new Color(255, 207, 0);				
+				lbGoldTime.color = new Color(255/255f, 207/255f, 0);				
 			}
 		}
 	}

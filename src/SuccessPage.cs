@@ -36,6 +36,7 @@ public class SuccessPage : MonoBehaviour {
 				DailyEvent.Complete();
 				
 				Game.AddCoin( Game.eventReward );
+				coin.Refresh();
 				return;
 			}
 		}

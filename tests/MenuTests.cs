@@ -23,6 +23,10 @@ public class MenuTests : GameTest {
 	[Fact]
 	public void MainPageOpensPagesLinksAndExitPopup() {
 		Assert.Equal("Ver. 1.0", Text("MainPage/Version"));
+		MainGUI gui = MainGUI.instance;
+		new GameObject("SecondGUI").AddComponent<MainGUI>();
+		Program.Settle();
+		Assert.Same(gui, MainGUI.instance);
 		string[] steps = ("ClickedStart ThemePage ThemePage ClickedBack ClickedRank RankPage RankPage ClickedBack OnClickCreateID LogIn LogInPage OnClickBack "
 			+ "ClickedGarage Garage MainGUI BackState OnClickAchievements AchievementPage MainGUI BackState OnClickRecommend RecommendPage MainGUI BackState").Split(' ');
 		for(int i = 0; i < steps.Length; i += 4) {
@@ -40,7 +44,7 @@ public class MenuTests : GameTest {
 		Send("MainPage", "LinkUpdate");
 		Input.Tap(1100, 10);
 		Program.Settle();
-		Assert.Equal(new[] { "http://www.studio.example/links", "www.facebook.com/exampleparkinggame",
+		Assert.Equal(new[] { "http://www.studio.example/links", "https://www.facebook.com/exampleparkinggame",
 			"https://play.google.com/store/apps/details?id=com.example.parkinggame&hl=en", "http://www.studio.example" },
 			log.ToString().Split('\n').Where(l => l.StartsWith("OpenURL ")).Select(l => l.Substring(8).Trim()));
 		Assert.True(Shown("RemoveAd") && Shown("Restore") && Shown("CreateIDButton"));

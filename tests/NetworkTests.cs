@@ -81,6 +81,7 @@ public class NetworkTests : GameTest {
 		Send("RegisterPage", "ClickedLogin");
 		Assert.True(Shown("MainPage"));
 		Assert.Equal("olduser", PlayerPrefs.GetString("Nick"));
+		Assert.Equal(DFSecurity.MD5Hash("secret"), PlayerPrefs.GetString("PW"));
 		Send("MainPage", "OnClickCreateID");
 		Send("RegisterPage", "ClickedLogin");
 		Assert.True(Shown("FailMessage"));

@@ -29,6 +29,10 @@ public class RaceTests : GameTest {
 		}
 		Program.Run(1.5f);
 		Assert.True(Text("PlayPage/Time").StartsWith("00:01.") && !Shown("CountDown"));
+		float time = Time.time;
+		int gameTime = GameGUI.instance.GetGameTime();
+		Program.Run(6f);
+		Assert.InRange(GameGUI.instance.GetGameTime() - gameTime, (Time.time - time) * 100 - 2, (Time.time - time) * 100 + 2);
 	}
 
 	[Fact]

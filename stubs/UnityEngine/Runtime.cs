@@ -127,13 +127,6 @@ namespace UnityEngine {
 		public static string deviceUniqueIdentifier { get { return Environment.MachineName; } }
 	}
 
-	public static class Random {
-		static System.Random random = new System.Random();
-		public static int seed { set { random = new System.Random(value); } }
-		public static int Range(int min, int max) { return random.Next(min, max); }
-		public static float Range(float min, float max) { return min + (float)random.NextDouble() * (max - min); }
-	}
-
 	public static class Mathf {
 		public static float Round(float f) { return MathF.Round(f); }
 		public static int Min(int a, int b) { return Math.Min(a, b); }
