@@ -32,7 +32,7 @@ public class RaceTests : GameTest {
 		float time = Time.time;
 		int gameTime = GameGUI.instance.GetGameTime();
 		Program.Run(6f);
-		Assert.InRange(GameGUI.instance.GetGameTime() - gameTime, (Time.time - time) * 100 - 2, (Time.time - time) * 100 + 2);
+		Assert.Equal((Time.time - time) * 100, GameGUI.instance.GetGameTime() - gameTime, 2f);
 	}
 
 	[Fact]
