@@ -15,8 +15,8 @@ public class DFSecurity {
         byte[] bytes = encoder.GetBytes(text);
 
         // Create Hash Value using MD5 
-        MD5CryptoServiceProvider sha1 = new MD5CryptoServiceProvider();
-        byte[] hashBytes = sha1.ComputeHash(bytes);
+        MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider();
+        byte[] hashBytes = md5.ComputeHash(bytes);
 
         // Convert Hash byte[] to string
         string hashString = string.Empty;
