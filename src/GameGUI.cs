@@ -61,14 +61,14 @@ public class GameGUI : MonoBehaviour {
 		NG.Singleton<UnityAds>.instance.ShowUnityAds();
 	}
 	public void ChangeStep(int currentStep, int totalStep) {
-		pages[1].GetComponent<PlayPage>().ChangeStep(currentStep, totalStep);
+		pages[(int)GameState.Play].GetComponent<PlayPage>().ChangeStep(currentStep, totalStep);
 	}
 	public void ShowLoading(bool show) {
 		loading.SetActive(show);
 	}
 	public void ShowRevert(bool show)
 	{
-		pages[1].GetComponent<PlayPage>().ShowRevert();
+		pages[(int)GameState.Play].GetComponent<PlayPage>().ShowRevert();
 	}
 	public void SetZoomOut(float dist) {
 		distZoomOut = dist;
@@ -151,22 +151,22 @@ public class GameGUI : MonoBehaviour {
 		this.state = state; 
 	}
 	public void ChangeLife(int life) {
-		pages[1].GetComponent<PlayPage>().ChangeLife(life);
+		pages[(int)GameState.Play].GetComponent<PlayPage>().ChangeLife(life);
 	}
 	public void Stop() {
 		bTimeStop = true;
 	}
 	public void Success(int award, int laptime, bool bNewRecord, int coin, int goldTime) {
 		Stop();
-		pages[1].GetComponent<PlayPage>().Result(award, laptime, bNewRecord, coin, goldTime);
+		pages[(int)GameState.Play].GetComponent<PlayPage>().Result(award, laptime, bNewRecord, coin, goldTime);
 	}
 	public void Fail() {
 		Stop();
-		pages[1].GetComponent<PlayPage>().Result(0, GetGameTime(), false, 0, 0);
+		pages[(int)GameState.Play].GetComponent<PlayPage>().Result(0, GetGameTime(), false, 0, 0);
 	}
 	public void Retry() {
 		Game.instance.Retry();
-		pages[1].GetComponent<PlayPage>().Init();
+		pages[(int)GameState.Play].GetComponent<PlayPage>().Init();
 		ChangeState(GameState.Ready);
 		Ready();
 		goOilPopup.SetActive(false);
@@ -184,7 +184,7 @@ public class GameGUI : MonoBehaviour {
 		else if(GetGameTime() < Game.instance.GetSilverTime()) {
 			trophy = 2;
 		}
-		pages[1].GetComponent<PlayPage>().ChangeTrophy(trophy);
+		pages[(int)GameState.Play].GetComponent<PlayPage>().ChangeTrophy(trophy);
 	}
 
 	void ChangeCamera()

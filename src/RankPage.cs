@@ -188,7 +188,7 @@ public class RankPage : MonoBehaviour {
     {
         this.key = key;
 
-        GameNetwork.GetTopRank(key, 10, "N", new DorvotroNetwork.delegateResult(resultGetTopRank));
+        GameNetwork.GetTopRank(key, rows, "N", new DorvotroNetwork.delegateResult(resultGetTopRank));
     }
 
     void OnEnable() {
