@@ -91,7 +91,7 @@ public static class Scenes {
 		}
 
 		MainPage mp = Add<MainPage>("MainPage", gui);
-		gui.pages[0] = mp.gameObject;
+		gui.pages[(int)MainGUI.GUIState.Main] = mp.gameObject;
 		mp.lbVersion = Label("Version", mp);
 		mp.goRemoveAd = Go("RemoveAd", mp);
 		mp.goRestore = Go("Restore", mp);
@@ -109,7 +109,7 @@ public static class Scenes {
 		Message(daily.go, daily.popup.gameObject, "Toggle");
 
 		ThemePage tp = Add<ThemePage>("ThemePage", gui, false);
-		gui.pages[1] = tp.gameObject;
+		gui.pages[(int)MainGUI.GUIState.Theme] = tp.gameObject;
 		tp.goHot = Go("HotButton", tp);
 		tp.goHot.AddComponent<UITexture>();
 		tp.goHot.AddComponent<LoadTexture>().file = "hot_banner_0.png";
@@ -120,7 +120,7 @@ public static class Scenes {
 		}
 
 		StagePage sp = Add<StagePage>("StagePage", gui, false);
-		gui.pages[2] = sp.gameObject;
+		gui.pages[(int)MainGUI.GUIState.Stage] = sp.gameObject;
 		StageSeason season = Add<StageSeason>("StageSeason", sp);
 		season.commingSoonCount = 2;
 		season.m_uspGameMode = Add<UISprite>("GameMode", season);
@@ -152,7 +152,7 @@ public static class Scenes {
 		gom.carParent = rotator.transform;
 
 		GameObject garage = Go("Garage", gui, false);
-		gui.pages[3] = garage;
+		gui.pages[(int)MainGUI.GUIState.Garage] = garage;
 		NewGaragePage ng = Add<NewGaragePage>("NewGarage", garage.transform);
 		ng.goCamera = Go("Camera", ng, false);
 		CarInfo ci = Add<CarInfo>("CarInfo", ng);
@@ -200,7 +200,7 @@ public static class Scenes {
 		}
 
 		RankPage rp = Add<RankPage>("RankPage", gui, false);
-		gui.pages[4] = rp.gameObject;
+		gui.pages[(int)MainGUI.GUIState.Rank] = rp.gameObject;
 		ToggleGroup tg = rp.gameObject.AddComponent<ToggleGroup>();
 		tg.toggles = new Toggle[2];
 		for(int i = 0; i < 2; i++) {
@@ -220,7 +220,7 @@ public static class Scenes {
 		// LogInPage stays active out of the pages: its old records arrive after it has left the page.
 		LogInPage lp = Add<LogInPage>("LogInPage");
 		Transform login = Go("LogIn", gui, false).transform;
-		gui.pages[5] = login.gameObject;
+		gui.pages[(int)MainGUI.GUIState.LogIn] = login.gameObject;
 		lp.lbEdit = new UILabel[] { Label("Nick", login), Label("Password", login) };
 		CreateIDTab ct = Tab<CreateIDTab>("CreateIDTab", login, "Step0", "Step1", "Step2");
 		ct.lbEdit = new UILabel[] { Label("ID", ct.goSteps[0].transform), Label("Password", ct.goSteps[0].transform), Label("Recommender", ct.goSteps[1].transform) };
@@ -238,17 +238,17 @@ public static class Scenes {
 		reg.goMsgPW = Go("PasswordMessage", reg, false);
 
 		UpdatePage up = Add<UpdatePage>("UpdatePage", gui, false);
-		gui.pages[6] = up.gameObject;
+		gui.pages[(int)MainGUI.GUIState.Update] = up.gameObject;
 		up.goPopup = Go("Popup", up);
 		up.lbMessage = Label("Message", up);
 
 		GameObject recommend = Go("RecommendPage", gui, false);
-		gui.pages[7] = recommend;
+		gui.pages[(int)MainGUI.GUIState.Recommend] = recommend;
 		recommend.AddComponent<Notice>();
 		Label("Desc", recommend.transform).gameObject.AddComponent<RecommendDesc>();
 
 		GameObject achievement = Go("AchievementPage", gui, false);
-		gui.pages[8] = achievement;
+		gui.pages[(int)MainGUI.GUIState.Achievement] = achievement;
 		for(int i = 0; i < 3; i++) {
 			AchievementBar bar = Add<AchievementBar>("AchievementBar" + i, achievement.transform);
 			bar.index = i;
@@ -261,7 +261,7 @@ public static class Scenes {
 		}
 
 		HotPage hp = Add<HotPage>("HotPage", gui, false);
-		gui.pages[9] = hp.gameObject;
+		gui.pages[(int)MainGUI.GUIState.Hot] = hp.gameObject;
 		hp.txBG = Add<UITexture>("Background", hp);
 		hp.grid = Add<UIGrid>("Grid", hp);
 		hp.txItem = Add<UITexture>("HotItem", hp);
