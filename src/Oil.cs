@@ -10,7 +10,7 @@ public class Oil : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Float casts avoid integer division; 30 of 100 fills 0.3.
-		sprite.fillAmount = (float)Game.GetOil ()/(float)Game.Max_Oil;
+		// The float cast avoids integer division; 30 of 100 fills 0.3.
+		sprite.fillAmount = (float)Game.GetOil ()/Game.Max_Oil;
 	}
 }
