@@ -187,8 +187,8 @@ public class PlayerData : NG.Singleton<PlayerData> {
 		RP3D.GAEvent("Update", "Recv", "SyncData2Client", 0);
 	}
 	/// <summary>
-	/// After a full upload, recomputes the totals (-1 for all modes, 2 for mode 2) and queues them
-	/// too.
+	/// After a full upload, recomputes the totals (-1 for every theme, 2 for season 2) and queues
+	/// them too.
 	/// </summary>
 	public static void resultSyncData2Server(string result) {
 		PlayerPrefs.SetInt("SyncData", 1);
