@@ -62,8 +62,8 @@ public class MenuTests : GameTest {
 
 	[Fact]
 	public void ThemesOpenStageListsAndBadgeHides() {
-		PlayerData.SaveScoreData(new ScoreData(0, 1, 3, 500));
-		PlayerData.SaveScoreData(new ScoreData(0, 2, 2, 700));
+		PlayerData.SaveScoreData(new ScoreData((int)Game.GameMode.EASY, 1, 3, 500));
+		PlayerData.SaveScoreData(new ScoreData((int)Game.GameMode.EASY, 2, 2, 700));
 		Send("MainPage", "ClickedStart");
 		Assert.True(Text("TrophyEASY") == "5/30" && Shown("HotButton") && Shown("NewTheme"));
 		string[] themes = "Easy Normal Challenge Master MasterS".Split(' ');
@@ -82,9 +82,9 @@ public class MenuTests : GameTest {
 
 	[Fact]
 	public void StageListsShowTrophiesTimesAndLocks() {
-		PlayerData.SaveScoreData(new ScoreData(0, 2, 2, 912));
-		PlayerData.SaveScoreData(new ScoreData(5, 1, 3, 1000));
-		PlayerData.SaveScoreData(new ScoreData(5, 2, 2, 1300));
+		PlayerData.SaveScoreData(new ScoreData((int)Game.GameMode.EASY, 2, 2, 912));
+		PlayerData.SaveScoreData(new ScoreData((int)Game.GameMode.CONTROL, 1, 3, 1000));
+		PlayerData.SaveScoreData(new ScoreData((int)Game.GameMode.CONTROL, 2, 2, 1300));
 		Send("MainPage", "ClickedStart");
 		Send("ThemePage", "ClickedEasy");
 		Assert.Equal("original-stage-trophy02", Sprite("Buttons/2/Trophy"));

@@ -25,7 +25,7 @@ public class NetworkTests : GameTest {
 	[Fact]
 	public void CreateIDWarnsOnTakenIDAndUnknownRecommenderThenUploadsScores() {
 		Account("alice");
-		PlayerData.SaveScoreData(new ScoreData(0, 1, 2, 900));
+		PlayerData.SaveScoreData(new ScoreData((int)Game.GameMode.EASY, 1, 2, 900));
 		Send("MainPage", "OnClickCreateID");
 		Type("CreateIDTab", "ClickID", "alice");
 		Type("CreateIDTab", "ClickPassward", "pw");
@@ -97,12 +97,12 @@ public class NetworkTests : GameTest {
 	public void SyncSendsEveryKeyAndResendsTheQueueAfterARestart() {
 		Account("dave");
 		PlayerData.SaveID("dave");
-		PlayerData.SaveScoreData(new ScoreData(0, 1, 3, 700));
+		PlayerData.SaveScoreData(new ScoreData((int)Game.GameMode.EASY, 1, 3, 700));
 		Program.Settle();
 		Assert.Empty(PlayerData.dicDataSet);
 		Assert.Equal("700", ServerValue("dave", "S_Easy_LT1"));
 		DorvotroNetwork.url = "http://127.0.0.1:1/";
-		PlayerData.SaveScoreData(new ScoreData(0, 2, 2, 800));
+		PlayerData.SaveScoreData(new ScoreData((int)Game.GameMode.EASY, 2, 2, 800));
 		Program.Settle();
 		Assert.Contains("S_Easy_LT2", PlayerPrefs.GetString("SyncDataList"));
 		Host.Reset();
